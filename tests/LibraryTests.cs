@@ -2,10 +2,12 @@ namespace OCR340Library.Tests
 {
     using System;
     using System.IO;
+    using System.Text;
     using System.Text.RegularExpressions;
 
     using CommonHelper.SingleClass;
     using OCR340Library;
+    using OcrInterop;
     using Xunit;
 
     /// <summary>
@@ -34,6 +36,18 @@ namespace OCR340Library.Tests
             string log = Regex.Replace(File.ReadAllText(logFile), @"\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}\.\d{3} : ", "T : ");
             string nl = Environment.NewLine;
             Assert.Equal("T : first" + nl + "Exception: broken" + nl + "StackTrace:" + nl + error.StackTrace + nl + nl + "T : second" + nl + nl, log);
+        }
+
+        [Fact]
+        public void PredictReadsTheLineBeforeAndAfterReset()
+        {
+            byte[] image = File.ReadAllBytes("line.png");
+            byte[] result = new byte[256];
+
+            Assert.True(OcrEngine.InitializeOcr());
+            Assert.Equal("Total 12.50 USD", Encoding.UTF8.GetString(result, 0, OcrEngine.Predict(image, image.Length, result, result.Length)));
+            OcrEngine.Reset();
+            Assert.Equal("Total 12.50 USD", Encoding.UTF8.GetString(result, 0, OcrEngine.Predict(image, image.Length, result, result.Length)));
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace OcrInterop
     /// <summary>
     /// 340ocr专业版单行的句柄对象
     /// </summary>
-    internal class OcrEngine
+    public class OcrEngine
     {
         /// <summary>
         /// 接口句柄对象
