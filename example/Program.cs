@@ -22,6 +22,7 @@ namespace OCR340Example
             if (!OcrEngine.InitializeOcr())
             {
                 LogFile.WriteLog("InitializeOcr failed");
+                return;
             }
 
             foreach (string path in args)

@@ -1,6 +1,7 @@
 namespace OCR340Library.Tests
 {
     using System;
+    using System.Diagnostics;
     using System.IO;
     using System.Text;
     using System.Text.RegularExpressions;
@@ -48,6 +49,17 @@ namespace OCR340Library.Tests
             Assert.Equal("Total 12.50 USD", Encoding.UTF8.GetString(result, 0, OcrEngine.Predict(image, image.Length, result, result.Length)));
             OcrEngine.Reset();
             Assert.Equal("Total 12.50 USD", Encoding.UTF8.GetString(result, 0, OcrEngine.Predict(image, image.Length, result, result.Length)));
+        }
+
+        [Fact]
+        public void ExamplePrintsNothingWhenTheEngineFailsToInitialize()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", new[] { "OCR340Example.dll", "line.png" }) { RedirectStandardOutput = true };
+            start.Environment["TESSDATA_PREFIX"] = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            using (Process example = Process.Start(start))
+            {
+                Assert.Equal(string.Empty, example.StandardOutput.ReadToEnd());
+            }
         }
 
         [Fact]
