@@ -1,4 +1,4 @@
-namespace Eo5lDNkyiUadNCw8Tj
+namespace OCR340Library
 {
     using System.Runtime.CompilerServices;
 
@@ -13,7 +13,7 @@ namespace Eo5lDNkyiUadNCw8Tj
         /// <param name="id">字符串编号</param>
         /// <returns>编号对应的字符串</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string TvNJ8HBPq(int id)
+        public static string GetString(int id)
         {
             switch (id)
             {

@@ -5,7 +5,7 @@ namespace OcrInterop
     using System.Runtime.InteropServices;
     using System.Runtime.CompilerServices;
 
-    using Eo5lDNkyiUadNCw8Tj;
+    using OCR340Library;
 
     /// <summary>
     /// 340ocr专业版单行的句柄对象
@@ -46,8 +46,8 @@ namespace OcrInterop
             byte[] datTrain = null;
             byte[] datVarl = null;
 
-            datTrain = Encoding.UTF8.GetBytes(StringTable.TvNJ8HBPq(164));
-            datVarl = Encoding.UTF8.GetBytes(StringTable.TvNJ8HBPq(208));
+            datTrain = Encoding.UTF8.GetBytes(StringTable.GetString(164));
+            datVarl = Encoding.UTF8.GetBytes(StringTable.GetString(208));
 
             isInitialized = OcrInit(datTrain, datVarl);
 
@@ -72,8 +72,8 @@ namespace OcrInterop
 
             if (!isInitialized)
             {
-                datTrain = Encoding.UTF8.GetBytes(StringTable.TvNJ8HBPq(164));
-                datVarl = Encoding.UTF8.GetBytes(StringTable.TvNJ8HBPq(208));
+                datTrain = Encoding.UTF8.GetBytes(StringTable.GetString(164));
+                datVarl = Encoding.UTF8.GetBytes(StringTable.GetString(208));
                 isInitialized = OcrInit(datTrain, datVarl);
             }
 

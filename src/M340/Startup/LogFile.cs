@@ -6,8 +6,6 @@ namespace OCR340Library
     using System.Threading;
     using System.Runtime.CompilerServices;
 
-    using Eo5lDNkyiUadNCw8Tj;
-
     /// <summary>
     /// 日志记录类
     /// </summary>
@@ -47,14 +45,14 @@ namespace OCR340Library
                 flag = false;
                 Monitor.Enter(obj, ref flag);
                 DateTime dt = DateTime.Now;
-                string logDate = dt.ToString(StringTable.TvNJ8HBPq(0)) + StringTable.TvNJ8HBPq(20);
-                string logDir = Path.Combine(ApplicationStartPath, StringTable.TvNJ8HBPq(32));
+                string logDate = dt.ToString(StringTable.GetString(0)) + StringTable.GetString(20);
+                string logDir = Path.Combine(ApplicationStartPath, StringTable.GetString(32));
                 if (!Directory.Exists(logDir))
                 {
                     Directory.CreateDirectory(logDir);
                 }
 
-                string logFile = Path.Combine(logDir, logDate + StringTable.TvNJ8HBPq(42));
+                string logFile = Path.Combine(logDir, logDate + StringTable.GetString(42));
                 if (!File.Exists(logFile))
                 {
                     File.Create(logFile).Dispose();
@@ -63,17 +61,17 @@ namespace OCR340Library
                 using (FileStream fs = new FileStream(logFile, FileMode.Append, FileAccess.Write))
                 {
                     dt = DateTime.Now;
-                    string context = dt.ToString(StringTable.TvNJ8HBPq(54)) + StringTable.TvNJ8HBPq(106) + strError;
+                    string context = dt.ToString(StringTable.GetString(54)) + StringTable.GetString(106) + strError;
                     if (ex != null)
                     {
                         context = string.Concat(new string[]
                         {
                             context,
                             Environment.NewLine,
-                            StringTable.TvNJ8HBPq(116),
+                            StringTable.GetString(116),
                             ex.Message,
                             Environment.NewLine,
-                            StringTable.TvNJ8HBPq(142),
+                            StringTable.GetString(142),
                             Environment.NewLine,
                             ex.StackTrace
                         });
