@@ -37,13 +37,10 @@ namespace OCR340Library
         public static void WriteLog(string strError, Exception ex)
         {
             byte[] bs;
-            object obj = null;
             bool flag = false;
             try
             {
-                obj = logLock;
-                flag = false;
-                Monitor.Enter(obj, ref flag);
+                Monitor.Enter(logLock, ref flag);
                 DateTime dt = DateTime.Now;
                 string logDate = dt.ToString(StringTable.GetString(0)) + StringTable.GetString(20);
                 string logDir = Path.Combine(ApplicationStartPath, StringTable.GetString(32));
@@ -88,7 +85,7 @@ namespace OCR340Library
             {
                 if (flag)
                 {
-                    Monitor.Exit(obj);
+                    Monitor.Exit(logLock);
                 }
             }
         }

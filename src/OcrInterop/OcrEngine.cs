@@ -42,7 +42,6 @@ namespace OcrInterop
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool InitializeOcr()
         {
-            bool result = false;
             byte[] datTrain = null;
             byte[] datVarl = null;
 
@@ -51,9 +50,7 @@ namespace OcrInterop
 
             isInitialized = OcrInit(datTrain, datVarl);
 
-            result = isInitialized;
-
-            return result;
+            return isInitialized;
         }
 
         /// <summary>
